@@ -71,13 +71,13 @@ namespace StarifficEditorGame
 			int dw = h - (int)FP.toInt(m_scroll * dy);
 					
 			for (int idx=0; idx < STRINGS.Length; idx++) {
-				g.setColor(0xffffff);
+				g.setColor(unchecked((int)0xffffffff));
 				MiscUtils.writeCentered(g, STRINGS[idx], dw, w);
 				dw += dy;
 			}
 			
 			if (m_cheat_txt != null) {
-				 g.setColor(0xffffff);
+				 g.setColor(unchecked((int)0xffffffff));
 				 MiscUtils.writeShadowed(g, m_cheat_txt, 2,2);
 			}
 

@@ -10,6 +10,13 @@ namespace StarifficEditorGame
         public const int PI2 = 2 * PI;
         public const int PI_HALF = PI / 2;
 
+        // Sines and cosines of the angles in their names, for the star's corner directions.
+        public const int SIN30 = 32768;
+        public const int SIN36 = 38521;
+        public const int COS36 = 53019;
+        public const int SIN72 = 62328;
+        public const int COS72 = 20251;
+
         private static readonly int[] SIN_TABLE = {
                 0x0000, 0x0000, 0x0324, 0x0324, 0x0648, 0x0647, 0x096a, 0x0968, 
                 0x0c8b, 0x0c88, 0x0fab, 0x0fa6, 0x12c8, 0x12c1, 0x15e1, 0x15d8, 
@@ -123,6 +130,61 @@ namespace StarifficEditorGame
         public static string toString(int fp)
         {
             return com.ms.vjsharp.lang.StringImpl.valueOf(toFloat(fp));
+        }
+
+        [com.ms.vjsharp.cor.JavaFlags(25)]
+        public static int mul(int a, int b)
+        {
+            return (int)(((long)a * b) >> SHIFT);
+        }
+
+        [com.ms.vjsharp.cor.JavaFlags(25)]
+        public static int div(int a, int b)
+        {
+            return (int)(((long)a << SHIFT) / b);
+        }
+
+        /// <summary>Rounds down, so -0.5 gives -1.</summary>
+        [com.ms.vjsharp.cor.JavaFlags(25)]
+        public static int toInt(int fp)
+        {
+            return fp >> SHIFT;
+        }
+
+        /// <summary>Rounds up, so 1.25 gives 2 and -1.5 gives -1.</summary>
+        [com.ms.vjsharp.cor.JavaFlags(25)]
+        public static int toCeilInt(int fp)
+        {
+            return (fp + ONE - 1) >> SHIFT;
+        }
+
+        /// <summary>Square root; 0 for zero and negative values.</summary>
+        [com.ms.vjsharp.cor.JavaFlags(25)]
+        public static int sqrt(int fp)
+        {
+            if (fp <= 0)
+                return 0;
+            // The root of fp/65536 in 16.16 is the integer root of fp*65536.
+            long n = (long)fp << SHIFT;
+            long r = (long)System.Math.Sqrt((double)n);
+            while (r * r > n)
+                r--;
+            while ((r + 1) * (r + 1) <= n)
+                r++;
+            return (int)r;
+        }
+
+        /// <summary>Sine of an angle in radians, both 16.16.</summary>
+        [com.ms.vjsharp.cor.JavaFlags(25)]
+        public static int sin(int ang)
+        {
+            return (int)System.Math.Round(System.Math.Sin(ang / (double)ONE) * ONE);
+        }
+
+        [com.ms.vjsharp.cor.JavaFlags(25)]
+        public static int neg(int fp)
+        {
+            return -fp;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(25)]

@@ -90,6 +90,22 @@ namespace StarifficEditorGame
             return null;
         }
 
+        /// <summary>
+        /// Clears the screen and draws the level around the star, one level unit per pixel.
+        /// </summary>
+        public override void render(Graphics g, int w, int h)
+        {
+            g.setColor(unchecked((int)0xff000000));
+            g.fillRect(0, 0, w, h);
+
+            Level level = m_level;
+            int vis_w = FP.toFP(w);
+            int vis_h = FP.toFP(h);
+            int top_x = level.star.getX() - vis_w / 2;
+            int top_y = level.star.getY() - vis_h / 2;
+            level.render(g, top_x, top_y, FP.ONE, FP.ONE, vis_w, vis_h, w, h);
+        }
+
         public virtual void restart()
         {
             m_restart = true;

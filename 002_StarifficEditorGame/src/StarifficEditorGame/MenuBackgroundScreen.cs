@@ -33,5 +33,40 @@ namespace StarifficEditorGame {
             m_center_x = ((bounds.x1 + bounds.x2) / 2);
             m_center_y = ((bounds.y1 + bounds.y2) / 2);
         }
+        
+        /// <summary>
+        /// Clears the screen and draws the background shape centred, scaled at its aspect so that
+        /// it covers the whole screen; the picture is kept until the screen size changes.
+        /// </summary>
+        public override void render(Graphics g, int w, int h) {
+            g.setColor(-16777216);
+            g.fillRect(0, 0, w, h);
+            if ((m_mesh == null)) {
+                return;
+            }
+            if (((g_cached_background == null) 
+                        || ((g_cached_background.getWidth() != w) 
+                        || (g_cached_background.getHeight() != h)))) {
+                g_cached_background = Image.createImage(w, h);
+                Graphics bg;
+                bg = g_cached_background.getGraphics();
+                int scale;
+                // Pixels per shape unit: the larger of the two fits, so no edge shows.
+                if ((FP.div(FP.toFP(w), FP.toFP(h)) > m_aspect)) {
+                    scale = FP.div(FP.toFP(w), m_width);
+                }
+                else {
+                    scale = FP.div(FP.toFP(h), m_height);
+                }
+                int x;
+                x = (FP.div((FP.toFP(w) / 2), scale) - m_center_x);
+                int y;
+                y = (FP.div((FP.toFP(h) / 2), scale) - m_center_y);
+                bg.setColor(-16777216);
+                bg.fillRect(0, 0, w, h);
+                m_mesh_cache = m_mesh.render(bg, FP.ONE, 0, x, y, scale, scale, m_mesh_cache);
+            }
+            g.drawImage(g_cached_background, 0, 0, 20);
+        }
     }
 }

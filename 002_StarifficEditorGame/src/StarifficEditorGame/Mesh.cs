@@ -55,6 +55,46 @@ namespace StarifficEditorGame {
             return bounds;
         }
         
+        /// <summary>
+        /// Fills each face as a triangle: points turned by angle (16.16 radians), times scale,
+        /// moved to x, y (level units from the view's corner), then scaled to pixels. The screen
+        /// points are kept in cache, which is returned and reused when big enough.
+        /// </summary>
+        public virtual int[] render(javax.microedition.lcdui.Graphics g, int scale, int angle, int x, int y, int scale_x, int scale_y, int[] cache) {
+            if (((cache == null) 
+                        || (cache.Length < point_data.Length))) {
+                cache = new int[point_data.Length];
+            }
+            int cos_a;
+            cos_a = FP.cos(angle);
+            int sin_a;
+            sin_a = FP.sin(angle);
+            int i;
+            for (i = 0; (i < point_data.Length); i = (i + 2)) {
+                int px;
+                px = point_data[i];
+                int py;
+                py = point_data[(i + 1)];
+                int rx;
+                rx = FP.mul((FP.mul(px, cos_a) - FP.mul(py, sin_a)), scale);
+                int ry;
+                ry = FP.mul((FP.mul(px, sin_a) + FP.mul(py, cos_a)), scale);
+                cache[i] = FP.toInt(FP.mul((rx + x), scale_x));
+                cache[(i + 1)] = FP.toInt(FP.mul((ry + y), scale_y));
+            }
+            for (i = 0; (i < face_data.Length); i = (i + 4)) {
+                int a;
+                a = (face_data[(i + 1)] * 2);
+                int b;
+                b = (face_data[(i + 2)] * 2);
+                int c;
+                c = (face_data[(i + 3)] * 2);
+                g.setColor(face_data[i]);
+                g.fillTriangle(cache[a], cache[(a + 1)], cache[b], cache[(b + 1)], cache[c], cache[(c + 1)]);
+            }
+            return cache;
+        }
+        
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone() {

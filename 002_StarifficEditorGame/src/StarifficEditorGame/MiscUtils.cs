@@ -3,7 +3,7 @@ namespace StarifficEditorGame {
     using java.lang;
     
     public sealed class MiscUtils {
-        private static StringBuffer g_sb;
+        private static StringBuffer g_sb = new StringBuffer();
         
         /// <summary>
         /// Draws a black copy 2 pixels down and right, then the text in the caller's colour; 20 is

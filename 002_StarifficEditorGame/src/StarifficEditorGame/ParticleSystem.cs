@@ -7,7 +7,7 @@ namespace StarifficEditorGame {
     /// nothing is allocated while playing.
     /// </summary>
     public class ParticleSystem {
-        private static readonly int PARTICLE_SIZE;
+        private static readonly int PARTICLE_SIZE = FP.toFP(2);
         private ParticleSystem.Particle m_active;
         private ParticleSystem.Particle m_free;
         
@@ -76,6 +76,21 @@ namespace StarifficEditorGame {
                 g.setColor(part.col);
                 g.fillRect((x - half_size), (y - half_size), diam, diam);
             }
+        }
+        
+        /// <summary>
+        /// Starts a particle at pos moving at vel; it is skipped when the pool is empty.
+        /// </summary>
+        public virtual void addParticle(int[] pos, int[] vel, int col, int lifetime) {
+            ParticleSystem.Particle p;
+            p = this.allocate();
+            if ((p == null)) {
+                return;
+            }
+            Vec2.set(p.pos, pos);
+            Vec2.set(p.vel, vel);
+            p.col = col;
+            p.time_left = lifetime;
         }
         
         /// <summary>

@@ -87,10 +87,10 @@ namespace StarifficEditorGame
 		// The direction of each star corner.
 		private static readonly int[][] g_star_dirs = new int[][] {
 			Vec2.create(0,			FP.neg(FP.SIN30 * 2)),
-			Vec2.create(FP.SIN72 * 2,	FP.neg(FP.COS72 * 2)),
-			Vec2.create(FP.SIN36 * 2,	FP.COS36 * 2),
-			Vec2.create(FP.neg(FP.SIN36 * 2), FP.COS36 * 2),
-			Vec2.create(FP.neg(FP.SIN72 * 2), FP.neg(FP.COS72 * 2))
+			Vec2.create(FP.SIN72,	FP.neg(FP.COS72)),
+			Vec2.create(FP.SIN36,	FP.COS36),
+			Vec2.create(FP.neg(FP.SIN36), FP.COS36),
+			Vec2.create(FP.neg(FP.SIN72), FP.neg(FP.COS72))
 		};
 
 		/**
@@ -131,7 +131,7 @@ namespace StarifficEditorGame
 		public virtual void reset(int[] pos) {
 			int[] temp = Vec2.create();
 			m_verlet_center.resetPos(pos);
-			// With g_star_size about 10.25 in fixed point and each direction of length 2 (for
+			// With g_star_size about 10.25 in fixed point and each direction of unit length (for
 			// example 2*SIN30 = 1.0 for the top), a corner sits about 10.25 units from the center.
 			Vec2.addScaled(temp, pos, g_star_dirs[0], g_star_size);
 			m_verlet_top.resetPos(temp);
@@ -229,11 +229,11 @@ namespace StarifficEditorGame
 			bool rotate_left = false;
 
 			switch (level.gravity_dir) {
-			case Gravity.DIR_RIGHT:
-				if (dir == SController.DOWN) {
+			case Level.DIR_RIGHT:
+				if (dir == Level.DIR_DOWN) {
 					rotate_left = true;
 				}
-				else if (dir == SController.UP) {
+				else if (dir == Level.DIR_UP) {
 					rotate_left = false;
 				}
 				else {
@@ -241,11 +241,11 @@ namespace StarifficEditorGame
 				}
 				break;
 
-			case Gravity.DIR_LEFT:
-				if (dir == SController.DOWN) {
+			case Level.DIR_LEFT:
+				if (dir == Level.DIR_DOWN) {
 					rotate_left = false;
 				}
-				else if (dir == SController.UP) {
+				else if (dir == Level.DIR_UP) {
 					rotate_left = true;
 				}
 				else {
@@ -253,11 +253,11 @@ namespace StarifficEditorGame
 				}
 				break;
 
-			case Gravity.DIR_DOWN:
-				if (dir == SController.LEFT) {
+			case Level.DIR_DOWN:
+				if (dir == Level.DIR_LEFT) {
 					rotate_left = true;
 				}
-				else if (dir == SController.RIGHT) {
+				else if (dir == Level.DIR_RIGHT) {
 					rotate_left = false;
 				}
 				else {
@@ -265,11 +265,11 @@ namespace StarifficEditorGame
 				}
 				break;
 
-			case Gravity.DIR_UP:
-				if (dir == SController.LEFT) {
+			case Level.DIR_UP:
+				if (dir == Level.DIR_LEFT) {
 					rotate_left = false;
 				}
-				else if (dir == SController.RIGHT) {
+				else if (dir == Level.DIR_RIGHT) {
 					rotate_left = true;
 				}
 				else {
@@ -387,6 +387,33 @@ namespace StarifficEditorGame
 					}
 				}
 			}
+		}
+
+		/**
+		 * Move both masses half of the difference each along their line, toward the rest length.
+		 */
+		private void lineConstraint(Verlet a, Verlet b, int rest_length) {
+			Vec2.sub(g_temp_vec, b.pos, a.pos);
+			int len = Vec2.length(g_temp_vec);
+			if (len <= 0) {
+				return;
+			}
+
+			int half_diff = FP.div(len - rest_length, len) / 2;
+			Vec2.addScaled(a.pos, a.pos, g_temp_vec, half_diff);
+			Vec2.addScaled(b.pos, b.pos, g_temp_vec, -half_diff);
+		}
+
+		/**
+		 * The inner notch between two corners: their midpoint pulled toward the center by scale,
+		 * in screen coordinates.
+		 */
+		private void getMidPoint(int[] dest, Verlet a, Verlet b, int scale, int top_x, int top_y, int scale_x, int scale_y) {
+			Vec2.add(g_temp_vec, a.pos, b.pos);
+			g_temp_vec[0] /= 2;
+			g_temp_vec[1] /= 2;
+			Vec2.lerp(g_temp_vec, m_verlet_center.pos, g_temp_vec, scale);
+			Vec2.getScaledInt(dest, g_temp_vec, top_x, top_y, scale_x, scale_y);
 		}
 
 		/**

@@ -20,6 +20,17 @@ namespace StarifficEditorGame
 			old_pos = Vec2.create();
 		}
 
+		/// <summary>
+		/// The Verlet step: pos moves by its last displacement plus accel times time_sq, and
+		/// old_pos takes the previous pos.
+		/// </summary>
+		public virtual void integrate(int time_sq, int[] accel) {
+			Vec2.set(g_temp_vec, pos);
+			pos[0] += (pos[0] - old_pos[0]) + FP.mul(accel[0], time_sq);
+			pos[1] += (pos[1] - old_pos[1]) + FP.mul(accel[1], time_sq);
+			Vec2.set(old_pos, g_temp_vec);
+		}
+
 		public virtual void resetPos(int[] new_pos) {
 			Vec2.set(pos, new_pos);
 			Vec2.set(old_pos, new_pos);

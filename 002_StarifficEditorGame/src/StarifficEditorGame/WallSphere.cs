@@ -18,12 +18,12 @@ namespace StarifficEditorGame
 
         int m_bumper;
 
-        static int[] g_temp_vec;
+        static int[] g_temp_vec = Vec2.create();
 
-        static readonly int g_friction_amount;
-        static readonly int g_bumper_min;
-        static readonly int g_bumper_max;
-        static readonly int g_bumper_speed;
+        static readonly int g_friction_amount = 7000;   // out of 65536, like the star's
+        static readonly int g_bumper_min = FP.toFP(1);
+        static readonly int g_bumper_max = FP.toFP(6);
+        static readonly int g_bumper_speed = FP.toFP(20);   // units per second
 
         public override void update(int time_secs)
         {

@@ -46,7 +46,7 @@ namespace StarifficEditorGame.j2me_layer
 		{
 			// Editor export play: no raw level or mesh data is passed, and loading goes through an
 			// EditorLoader for the given path.
-			this.StartGame((javax.microedition.midlet.MIDlet)new StarifficEditorGame.Main(), (sbyte[])null, (sbyte[])null, (StarifficEditorGame.j2me_layer.DataLoader)new StarifficEditorGame.j2me_layer.EditorLoader(export_path));
+			this.StartGame((javax.microedition.midlet.MIDlet)new StarifficEditorGame.Main(), (sbyte[])null, (sbyte[])null, (StarifficEditorGame.DataLoader)new StarifficEditorGame.j2me_layer.EditorLoader(export_path));
 		}
 		public virtual void StartGame(sbyte[] level_data, sbyte[] mesh_data)
 		{
@@ -54,9 +54,9 @@ namespace StarifficEditorGame.j2me_layer
 		}
 		public virtual void StartGame(javax.microedition.midlet.MIDlet midlet, sbyte[] level_data, sbyte[] mesh_data)
 		{
-			this.StartGame(midlet, level_data, mesh_data, (StarifficEditorGame.j2me_layer.DataLoader)null);
+			this.StartGame(midlet, level_data, mesh_data, (StarifficEditorGame.DataLoader)null);
 		}
-		public virtual void StartGame(javax.microedition.midlet.MIDlet midlet, sbyte[] level_data, sbyte[] mesh_data, StarifficEditorGame.j2me_layer.DataLoader data_loader)
+		public virtual void StartGame(javax.microedition.midlet.MIDlet midlet, sbyte[] level_data, sbyte[] mesh_data, StarifficEditorGame.DataLoader data_loader)
 		{
 			// These static fields are set before doStartApp, so they are already in place when
 			// startApp runs.

@@ -7,7 +7,7 @@ namespace javax.microedition.lcdui
 {
 	public class Display
 	{
-		private static Display g_display = null;
+		private static Display g_display = new Display();
 
 	    public static Display getDisplay(MIDlet midlet)
 	    {

@@ -5,8 +5,8 @@ namespace javax.microedition.lcdui
 {
     public class Font
     {
-        static System.Drawing.Image g_temp_img;
-        static System.Drawing.Graphics g_temp_graphics;
+        static System.Drawing.Image g_temp_img = new System.Drawing.Bitmap(1, 1);
+        static System.Drawing.Graphics g_temp_graphics = System.Drawing.Graphics.FromImage(g_temp_img);
 
         public System.Drawing.Font font = null;
 
