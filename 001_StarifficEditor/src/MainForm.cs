@@ -61,7 +61,10 @@ namespace StarifficEditor
             menuWireframe = Item("&Wireframe", Keys.Control | Keys.W, delegate { view.Invalidate(); });
             menuWireframe.CheckOnClick = true;
             viewMenu.DropDownItems.Add(menuWireframe);
-            menu.Items.AddRange(new ToolStripItem[] { file, edit, viewMenu });
+            ToolStripMenuItem play = new ToolStripMenuItem("&Play");
+            play.DropDownItems.Add(Item("Play &Level", Keys.F5, delegate { PlayForm.PlayLevel(this, m_level.Export(), Meshes.global_meshes.Export()); }));
+            play.DropDownItems.Add(Item("Play &Exported Game", Keys.None, delegate { PlayForm.PlayExport(this, ExportPath); }));
+            menu.Items.AddRange(new ToolStripItem[] { file, edit, viewMenu, play });
 
             ClientSize = new Size(900, 600);
             Controls.Add(view);
