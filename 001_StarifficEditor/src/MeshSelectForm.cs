@@ -10,12 +10,14 @@ namespace StarifficEditor
         private ListBox listBoxMeshes;
         private Button buttonOk;
         private Button buttonCancel;
+        private string current;
 
-        /// <summary>The chosen mesh's name.</summary>
-        public string Mesh { get { return listBoxMeshes.SelectedItem == null ? null : listBoxMeshes.SelectedItem.ToString(); } }
+        /// <summary>The chosen mesh's name, or the one the picker was opened on when none is chosen.</summary>
+        public string Mesh { get { return listBoxMeshes.SelectedItem == null ? current : listBoxMeshes.SelectedItem.ToString(); } }
 
         public MeshSelectForm(string current)
         {
+            this.current = current;
             listBoxMeshes = new ListBox();
             buttonOk = new Button();
             buttonCancel = new Button();
