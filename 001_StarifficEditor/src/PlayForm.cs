@@ -31,7 +31,7 @@ namespace StarifficEditor
                 form.gameControl.Focus();
                 form.gameControl.StartGame((sbyte[])(Array)level_data, (sbyte[])(Array)mesh_data);
             };
-            form.Show(owner);
+            form.ShowDialog(owner);
         }
 
         /// <summary>Plays the exported game in a folder from its menus.</summary>
@@ -43,7 +43,7 @@ namespace StarifficEditor
                 form.gameControl.Focus();
                 form.gameControl.StartGame(export_path);
             };
-            form.Show(owner);
+            form.ShowDialog(owner);
         }
     }
 }
