@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using StarifficEditor;
 using StarifficEditorGame;
 using StarifficEditorGame.j2me_layer;
@@ -13,20 +14,38 @@ namespace StarifficTests
     /// <summary>The editor's export read by the game through EditorLoader, as Play Exported Game does.</summary>
     public class ExportPlayTests
     {
+        /// <summary>Runs the export window as File → Export does; gives its last message.</summary>
+        static string ExportForm(string level_dir, string export_dir, StarifficEditor.Meshes meshes)
+        {
+            ExportOptions options = new ExportOptions();
+            options.LevelPath = level_dir;
+            options.levels.Add("floor.xml");
+            return OnUiThread(() =>
+            {
+                using (DoExportForm form = new DoExportForm(options, export_dir, meshes))
+                {
+                    System.Windows.Forms.ListBox messages = (System.Windows.Forms.ListBox)form.Controls.Find("listBoxMessages", true)[0];
+                    System.Windows.Forms.Control ok = form.Controls.Find("buttonOk", true)[0];
+                    form.Show();
+                    while (!ok.Enabled) System.Windows.Forms.Application.DoEvents();
+                    return (string)messages.Items[messages.Items.Count - 1];
+                }
+            });
+        }
+
         static string Export()
         {
             string dir = TempDir();
             StarifficEditor.Meshes meshes = new StarifficEditor.Meshes(WriteMeshes(dir));
             StarifficEditor.Level level = MakeLevel(300, 20, Floor(ObjectSpecialMode.Normal));
             level.Name = "Floor"; level.TimeBronze = 30;
-            Assert.True(level.Export(Path.Combine(dir, "1")));
-            LevelManifest manifest = new LevelManifest();
-            manifest.AddLevel(level, "/1");
-            Assert.True(manifest.Export(Path.Combine(dir, "mft")));
-            Assert.True(meshes.Export(Path.Combine(dir, "msh")));
+            Assert.True(level.Save(Path.Combine(dir, "floor.xml")));
+            string export = Path.Combine(dir, "export");
+            Directory.CreateDirectory(export);
+            Assert.Equal("Done!", ExportForm(dir, export, meshes));
 
             Res.pc_mode = true;
-            Res.pc_loader = new EditorLoader(dir);
+            Res.pc_loader = new EditorLoader(export);
             Res.editor_level_data = null;
             Res.editor_mesh_data = null;
             Res.init();
@@ -52,7 +71,7 @@ namespace StarifficTests
         [Fact]
         public void ExportedLevelPlaysInTheGame()
         {
-            Export();
+            string dir = Export();
             Assert.Single(Res.manifest.entries);
             Assert.Equal("Floor", Res.manifest.entries[0].name);
             Assert.Equal(FP.toFP(30), Res.manifest.entries[0].time_bronze);
@@ -63,6 +82,9 @@ namespace StarifficTests
             Run(level, 2);
             Assert.InRange(ToFloat(level.star.getY()), 40f, 43.5f);
             Assert.False(level.star.is_dead);
+
+            // An export folder that is gone by the time its files are listed gives the error.
+            Assert.StartsWith("ERROR EXPORTING", ExportForm(dir, Path.Combine(dir, "gone"), new StarifficEditor.Meshes("")));
         }
 
         [Fact]

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Concurrent;
 using System.Drawing;
 using System.IO;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using StarifficEditor;
 using Xunit;
 
@@ -12,6 +15,37 @@ namespace StarifficTests
     static class Fixtures
     {
         public const int Frame = StarifficEditorGame.Main.FIXED_PER_FRAME;
+
+        static readonly BlockingCollection<Action> ui_work = new BlockingCollection<Action>();
+
+        static Fixtures()
+        {
+            Thread ui = new Thread(() => { foreach (Action work in ui_work.GetConsumingEnumerable()) work(); });
+            ui.IsBackground = true;
+            ui.Start();
+        }
+
+        /// <summary>
+        /// Runs WinForms work on the one thread kept for it: Mono posts every form's callbacks to
+        /// the thread that made the first control.
+        /// </summary>
+        public static T OnUiThread<T>(Func<T> work)
+        {
+            T result = default(T);
+            ExceptionDispatchInfo error = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                ui_work.Add(() =>
+                {
+                    try { result = work(); }
+                    catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+                    done.Set();
+                });
+                done.Wait();
+            }
+            if (error != null) error.Throw();
+            return result;
+        }
 
         public static string TempDir()
         {

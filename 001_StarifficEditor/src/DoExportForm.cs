@@ -102,7 +102,8 @@ namespace StarifficEditor
 
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            listBoxMessages.Items.Add("Done!");
+            // A worker that threw stopped the export part way; its error is shown in place of Done!.
+            listBoxMessages.Items.Add(e.Error != null ? "ERROR EXPORTING: " + e.Error.Message : "Done!");
             listBoxMessages.SelectedIndex = listBoxMessages.Items.Count - 1;
 
             buttonOk.Enabled = true;

@@ -102,7 +102,7 @@ namespace StarifficEditor
             return Color.FromArgb(val);
         }
         protected Brush GetBrush(Color c, bool selected) { return new SolidBrush(GetColor(c, selected)); }
-        protected Pen GetPen(Color c, bool selected) { return new Pen(GetBrush(c, selected)); }
+        protected Pen GetPen(Color c, bool selected) { return new Pen(GetColor(c, selected)); }
 
         /// <summary>
         /// A shallow copy. The shown fields are value types or strings, so a clone can be changed
@@ -140,7 +140,8 @@ namespace StarifficEditor
                 float angle = (float)(idx * 2.0f * Math.PI / 5);
                 g.DrawLine(p, x, y, x + Radius * (float)Math.Sin(angle), y - Radius * (float)Math.Cos(angle));
             }
-            g.FillRectangle(GetBrush(Color.Yellow, selected), x - 1, y - 2, 3, 3);
+            p.Dispose();
+            using (Brush b = GetBrush(Color.Yellow, selected)) g.FillRectangle(b, x - 1, y - 2, 3, 3);
         }
 
         public override void Load(XmlElement elem)
@@ -172,10 +173,11 @@ namespace StarifficEditor
             p.Width = 3;
 
             RectangleF bb = BoundingBox;
-            if (wireframe) g.DrawRectangle(GetPen(Color.Yellow, selected), bb.Left, bb.Top, bb.Width, bb.Height);
-            else g.FillRectangle(GetBrush(Color.Yellow, selected), bb.Left, bb.Top, bb.Width, bb.Height);
+            if (wireframe) using (Pen edge = GetPen(Color.Yellow, selected)) g.DrawRectangle(edge, bb.Left, bb.Top, bb.Width, bb.Height);
+            else using (Brush fill = GetBrush(Color.Yellow, selected)) g.FillRectangle(fill, bb.Left, bb.Top, bb.Width, bb.Height);
             g.DrawLine(p, bb.X + bb.Width / 2, bb.Y, bb.X + bb.Width / 2, bb.Y + bb.Height);
             g.DrawLine(p, bb.X, bb.Y + bb.Height / 2, bb.X + bb.Width, bb.Y + bb.Height / 2);
+            p.Dispose();
         }
 
         public override void Load(XmlElement elem)
@@ -264,8 +266,9 @@ namespace StarifficEditor
                     g.DrawLine(pen, p[0], p[2]);
                     g.DrawLine(pen, p[1], p[3]);
                 }
+                pen.Dispose();
             }
-			else g.FillPolygon(GetBrush(color1, selected), p);
+			else using (Brush brush = GetBrush(color1, selected)) g.FillPolygon(brush, p);
         }
 
         public override bool IsPointOnObject(PointF pt)
@@ -435,8 +438,9 @@ namespace StarifficEditor
                     g.DrawLine(pen, x - radius, y, x + radius, y);
                     g.DrawLine(pen, x, y - radius, x, y + radius);
                 }
+                pen.Dispose();
             }
-            else g.FillEllipse(GetBrush(color1, selected), x - radius, y - radius, radius * 2, radius * 2);
+            else using (Brush brush = GetBrush(color1, selected)) g.FillEllipse(brush, x - radius, y - radius, radius * 2, radius * 2);
         }
 
         public override bool IsPointOnObject(PointF pt)

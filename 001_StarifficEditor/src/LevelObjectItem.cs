@@ -65,17 +65,20 @@ namespace StarifficEditor
                 tri[0] = new System.Drawing.PointF(X + dx * 6, Y + dy * 6);
                 tri[1] = new System.Drawing.PointF(X - dx * 6 + dxp * 4, Y - dy * 6 + dyp * 4);
                 tri[2] = new System.Drawing.PointF(X - dx * 6 - dxp * 4, Y - dy * 6 - dyp * 4);
-                g.DrawRectangle(GetPen(System.Drawing.Color.LightBlue, selected), bounds.Left, bounds.Top, bounds.Width, bounds.Height);
+                System.Drawing.Pen pen = GetPen(System.Drawing.Color.LightBlue, selected);
+                g.DrawRectangle(pen, bounds.Left, bounds.Top, bounds.Width, bounds.Height);
                 if (wireframe)
-                    g.DrawPolygon(GetPen(System.Drawing.Color.LightBlue, selected), tri);
+                    g.DrawPolygon(pen, tri);
                 else
-                    g.FillPolygon(GetBrush(System.Drawing.Color.LightBlue, selected), tri);
+                    using (System.Drawing.Brush brush = GetBrush(System.Drawing.Color.LightBlue, selected)) g.FillPolygon(brush, tri);
+                pen.Dispose();
             }
             if (item_type == ItemTypeEnum.Collectible)
             {
                 System.Drawing.Font f = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 10);
-                g.FillEllipse(GetBrush(System.Drawing.Color.LightGoldenrodYellow, selected), bounds);
+                using (System.Drawing.Brush brush = GetBrush(System.Drawing.Color.LightGoldenrodYellow, selected)) g.FillEllipse(brush, bounds);
                 g.DrawString("C", f, System.Drawing.Brushes.Black, new System.Drawing.PointF(bounds.X, bounds.Y));
+                f.Dispose();
             }
         }
        

@@ -112,8 +112,8 @@ namespace StarifficEditor
             for (int i = 0; i < faces.Count; i++)
             {
                 PointF[] tri = { pts[faces[i][0]], pts[faces[i][1]], pts[faces[i][2]] };
-                if (wireframe) g.DrawPolygon(new Pen(face_colors[i]), tri);
-                else g.FillPolygon(new SolidBrush(face_colors[i]), tri);
+                if (wireframe) using (Pen pen = new Pen(face_colors[i])) g.DrawPolygon(pen, tri);
+                else using (Brush brush = new SolidBrush(face_colors[i])) g.FillPolygon(brush, tri);
             }
         }
 

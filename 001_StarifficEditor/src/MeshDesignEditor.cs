@@ -16,11 +16,13 @@ namespace StarifficEditor
         /// </summary>
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, Object value)
         {
-            MeshSelectForm form = new MeshSelectForm(value as string);
-            if (form.ShowDialog() != DialogResult.OK)
-                return value;
+            using (MeshSelectForm form = new MeshSelectForm(value as string))
+            {
+                if (form.ShowDialog() != DialogResult.OK)
+                    return value;
 
-            return form.Mesh;
+                return form.Mesh;
+            }
         }
     }
 }
