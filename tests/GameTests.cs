@@ -1,6 +1,9 @@
+using System;
 using System.Drawing;
+using System.Threading.Tasks;
 using StarifficEditor;
 using StarifficEditorGame;
+using StarifficEditorGame.j2me_layer;
 using Xunit;
 using static StarifficTests.Fixtures;
 using GameLevel = StarifficEditorGame.Level;
@@ -97,6 +100,13 @@ namespace StarifficTests
             int time = level.play_time;
             Run(level, 1);
             Assert.Equal(time, level.play_time);
+
+            // Sparkling at home leaves room in the particle pool: one more particle still shows.
+            level.particles.addParticle(new int[] { FP.toFP(100), FP.toFP(100) }, new int[2], Color.Blue.ToArgb(), FP.ONE);
+            Bitmap bitmap = new Bitmap(200, 200);
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+                level.particles.render(new javax.microedition.lcdui.Graphics(g), 0, 0, FP.ONE, FP.ONE);
+            Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(100, 100).ToArgb());
         }
 
         [Fact]
@@ -132,6 +142,21 @@ namespace StarifficTests
 
             level.regionFetch(new BoundingBox(FP.toFP(5000), FP.toFP(5000), FP.toFP(10), FP.toFP(10)), found);
             Assert.Equal(0, found.size());
+        }
+
+        [Fact]
+        public async Task APauseRightAfterPlayLevelStartsTheGameStopsIt()
+        {
+            // As Play Level starts the game, each time paused before the update thread has begun.
+            GameControl control = OnUiThread(() => new GameControl());
+            sbyte[] level = (sbyte[])(Array)MakeLevel(300, 0).Export();
+            sbyte[] meshes = (sbyte[])(Array)new StarifficEditor.Meshes("").Export();
+            Task run = Task.Run(() =>
+            {
+                for (int i = 0; i < 20; i++) { control.StartGame(level, meshes); control.midlet.doPauseApp(); }
+            });
+            Assert.Same(run, await Task.WhenAny(run, Task.Delay(5000)));
+            Assert.IsType<ScreenCanvas>(control.displayable);
         }
 
         [Fact]

@@ -9,8 +9,12 @@ namespace StarifficEditorGame {
     [com.ms.vjsharp.cor.JavaInterfaces("1;java/lang/Runnable;")]
     public class Main : javax.microedition.midlet.MIDlet, java.lang.Runnable {
         private bool m_initialized;
-        private bool m_running;
-        private int m_run_id;
+        // Volatile: written by the lifecycle calls and read in the update thread's loop and in
+        // waitToStop's.
+        private volatile bool m_running;
+        private volatile int m_run_id;
+        // The run id the thread started by startApp runs under, taken before it starts.
+        private int m_start_id;
         public const int FPS = 30;
         /// <summary>
         /// 1000 / FPS rounded down, so the loop steps slightly faster than 30 per second.
@@ -30,6 +34,7 @@ namespace StarifficEditorGame {
             // the screen.
             a.waitToStop();
             m_running = true;
+            m_start_id = m_run_id;
             new java.lang.Thread(((java.lang.Runnable)(this))).start();
         }
         
@@ -54,7 +59,7 @@ namespace StarifficEditorGame {
         /// </summary>
         public virtual void run() {
             int run_id;
-            run_id = m_run_id;
+            run_id = m_start_id;
             try {
                 long time_start;
                 long time_now;

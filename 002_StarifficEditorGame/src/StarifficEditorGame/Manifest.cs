@@ -13,8 +13,8 @@ namespace StarifficEditorGame {
         public Manifest() {
             int num_entries;
             Manifest.Entry ent;
+            InputStream ins = null;
             try {
-                InputStream ins;
                 DataInputStream input;
                 ins = Res.getResourceAsStream("/mft");
                 input = new DataInputStream(ins);
@@ -44,6 +44,10 @@ namespace StarifficEditorGame {
                 // Any read failure leaves an empty level list rather than stopping startup;
                 // manifest_id keeps whatever was read before the failure.
                 entries = new StarifficEditorGame.Manifest.Entry[0];
+                // A stream that failed part way is closed here too.
+                if ((ins != null)) {
+                    ins.close();
+                }
             }
         }
         

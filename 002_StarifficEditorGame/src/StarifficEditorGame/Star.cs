@@ -78,8 +78,9 @@ namespace StarifficEditorGame
 		// If set larger than 65536, the star is scaled away.  If set to less, it's scaled closed.
 		private int m_draw_scale = 65536;
 
-		// The # of seconds between maybe sparkle off a corner.
-		private static readonly int g_particle_add_time = 15;
+		// The time between maybe sparkle off a corner: 0.15 seconds, in fixed point like the
+		// time steps it is counted down by.
+		private static readonly int g_particle_add_time = FP.toFP(15) / 100;
 
 		// When we're done with the game, scale the star away.
 		private static readonly int g_end_shrink_mul = 64880;

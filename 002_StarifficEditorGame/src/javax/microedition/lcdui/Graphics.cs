@@ -56,6 +56,7 @@ namespace javax.microedition.lcdui
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(this.m_color));
 			this.m_g.FillRectangle((System.Drawing.Brush)brush, x, y, w, h);
+			brush.Dispose();
 		}
 		private System.Drawing.Point[] m_temp_points;
 		public virtual void fillTriangle(int x1, int y1, int x2, int y2, int x3, int y3)
@@ -65,23 +66,29 @@ namespace javax.microedition.lcdui
 			this.m_temp_points[1] = new System.Drawing.Point(x2, y2);
 			this.m_temp_points[2] = new System.Drawing.Point(x3, y3);
 			this.m_g.FillPolygon((System.Drawing.Brush)brush, this.m_temp_points);
+			brush.Dispose();
 		}
 		public virtual void drawArc(int x, int y, int w, int h, int ang1, int ang2)
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(this.m_color));
 			System.Drawing.Pen pen = new System.Drawing.Pen((System.Drawing.Brush)brush);
 			this.m_g.DrawEllipse(pen, x, y, w, h);
+			pen.Dispose();
+			brush.Dispose();
 		}
 		public virtual void fillArc(int x, int y, int w, int h, int ang1, int ang2)
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(this.m_color));
 			this.m_g.FillEllipse((System.Drawing.Brush)brush, x, y, w, h);
+			brush.Dispose();
 		}
 		public virtual void drawLine(int x1, int y1, int x2, int y2)
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(this.m_color));
 			System.Drawing.Pen pen = new System.Drawing.Pen((System.Drawing.Brush)brush);
 			this.m_g.DrawLine(pen, x1, y1, x2, y2);
+			pen.Dispose();
+			brush.Dispose();
 		}
 		/// <summary>
 		/// HCENTER shifts left by half the width and RIGHT by the full width; VCENTER and BOTTOM do
@@ -116,6 +123,7 @@ namespace javax.microedition.lcdui
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(this.m_color));
 			this.m_g.DrawString(str, this.m_font.font, (System.Drawing.Brush)brush, (float)x, (float)y);
+			brush.Dispose();
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]

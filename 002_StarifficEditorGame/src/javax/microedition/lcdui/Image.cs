@@ -25,11 +25,16 @@ namespace javax.microedition.lcdui
 		}
 		public virtual javax.microedition.lcdui.Graphics getGraphics()
 		{
-			// Each call creates a new drawing context on the same bitmap, so drawing through it
-			// changes this image.
-			System.Drawing.Graphics g = System.Drawing.Graphics.FromImage((System.Drawing.Image)this.m_bitmap);
-			return new javax.microedition.lcdui.Graphics(g);
+			// One drawing context on the bitmap, made on the first call, so drawing through it
+			// changes this image; each call wraps it in a new Graphics with the default colour
+			// and font.
+			if (this.m_graphics == null)
+			{
+				this.m_graphics = System.Drawing.Graphics.FromImage((System.Drawing.Image)this.m_bitmap);
+			}
+			return new javax.microedition.lcdui.Graphics(this.m_graphics);
 		}
+		private System.Drawing.Graphics m_graphics;
 		/// <summary>
 		/// Private, so instances come only from createImage.
 		/// </summary>
