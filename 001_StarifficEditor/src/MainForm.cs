@@ -144,7 +144,8 @@ namespace StarifficEditor
             options.levels = names;
 
             Directory.CreateDirectory(ExportPath);
-            new DoExportForm(options, ExportPath, Meshes.global_meshes).ShowDialog(this);
+            using (DoExportForm form = new DoExportForm(options, ExportPath, Meshes.global_meshes))
+                form.ShowDialog(this);
         }
 
         private void Add(LevelObject o)

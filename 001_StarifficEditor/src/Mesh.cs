@@ -30,7 +30,7 @@ namespace StarifficEditor
 
             foreach (string raw in File.ReadAllLines(path))
             {
-                string[] parts = raw.Trim().Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] parts = Words(raw);
                 if (parts.Length == 0) continue;
                 switch (parts[0])
                 {
@@ -59,6 +59,9 @@ namespace StarifficEditor
             }
         }
 
+        /// <summary>The line's words, split at spaces and tabs.</summary>
+        private static string[] Words(string line) { return line.Trim().Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries); }
+
         private static float ParseFloat(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
         private static void ReadMaterials(string path, Dictionary<string, Color> materials)
@@ -67,7 +70,7 @@ namespace StarifficEditor
             string current = null;
             foreach (string raw in File.ReadAllLines(path))
             {
-                string[] parts = raw.Trim().Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] parts = Words(raw);
                 if (parts.Length >= 2 && parts[0] == "newmtl") current = parts[1];
                 if (parts.Length >= 4 && parts[0] == "Kd" && current != null)
                     materials[current] = Color.FromArgb(255, ToByte(parts[1]), ToByte(parts[2]), ToByte(parts[3]));

@@ -25,25 +25,27 @@ namespace StarifficEditor
         /// <summary>Plays one level straight away, with the given meshes.</summary>
         public static void PlayLevel(IWin32Window owner, byte[] level_data, byte[] mesh_data)
         {
-            PlayForm form = new PlayForm("Play Level");
-            form.Shown += delegate
-            {
-                form.gameControl.Focus();
-                form.gameControl.StartGame((sbyte[])(Array)level_data, (sbyte[])(Array)mesh_data);
-            };
-            form.ShowDialog(owner);
+            Play(owner, "Play Level", delegate(GameControl game) { game.StartGame((sbyte[])(Array)level_data, (sbyte[])(Array)mesh_data); });
         }
 
         /// <summary>Plays the exported game in a folder from its menus.</summary>
         public static void PlayExport(IWin32Window owner, string export_path)
         {
-            PlayForm form = new PlayForm("Play Exported Game");
-            form.Shown += delegate
+            Play(owner, "Play Exported Game", delegate(GameControl game) { game.StartGame(export_path); });
+        }
+
+        /// <summary>Shows the window until it is closed, starting the game once it is shown.</summary>
+        private static void Play(IWin32Window owner, string title, Action<GameControl> start)
+        {
+            using (PlayForm form = new PlayForm(title))
             {
-                form.gameControl.Focus();
-                form.gameControl.StartGame(export_path);
-            };
-            form.ShowDialog(owner);
+                form.Shown += delegate
+                {
+                    form.gameControl.Focus();
+                    start(form.gameControl);
+                };
+                form.ShowDialog(owner);
+            }
         }
     }
 }

@@ -21,8 +21,9 @@ namespace StarifficEditorGame
                 case Level.DIR_UP: dy = -FP.ONE; break;
             }
 
-            int cx = pos_x + FP.mul(dx, FP.mul(ARROW_MOVE, FP.sin(m_gravity_bounce)));
-            int cy = pos_y + FP.mul(dy, FP.mul(ARROW_MOVE, FP.sin(m_gravity_bounce)));
+            int move = FP.mul(ARROW_MOVE, FP.sin(m_gravity_bounce));
+            int cx = pos_x + FP.mul(dx, move);
+            int cy = pos_y + FP.mul(dy, move);
             int half_len = ARROW_LEN / 2;
             int half_side = FP.mul(half_len, ARROW_SIDE);
 
