@@ -116,7 +116,7 @@ namespace javax.microedition.lcdui
 			this.m_g.DrawImage((System.Drawing.Image)img.m_bitmap, x, y);
 		}
 		/// <summary>
-		/// Text is placed with its top-left corner at (x, y), matching the TOP|LEFT that level.cs
+		/// Text is placed with its top-left corner at (x, y), matching the TOP|LEFT that Level.cs
 		/// passes.
 		/// </summary>
 		public virtual void drawString(System.String str, int x, int y, int handle)
