@@ -68,7 +68,7 @@ namespace StarifficEditorGame
             g.setFont(font);
 
 			int dy = font.getHeight();
-			int dw = h - (int)FP.toInt(m_scroll * dy);
+			int dw = h - FP.toInt(m_scroll * dy);
 					
 			for (int idx=0; idx < STRINGS.Length; idx++) {
 				g.setColor(unchecked((int)0xffffffff));

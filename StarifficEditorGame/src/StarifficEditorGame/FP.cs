@@ -166,7 +166,7 @@ namespace StarifficEditorGame
                 return 0;
             // The root of fp/65536 in 16.16 is the integer root of fp*65536.
             long n = (long)fp << SHIFT;
-            long r = (long)System.Math.Sqrt((double)n);
+            long r = (long)System.Math.Sqrt(n);
             while (r * r > n)
                 r--;
             while ((r + 1) * (r + 1) <= n)

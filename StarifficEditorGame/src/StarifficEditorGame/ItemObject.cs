@@ -70,8 +70,8 @@ namespace StarifficEditorGame
         {
             pos_x = @in.readInt();
             pos_y = @in.readInt();
-            type = (int)@in.readByte();
-            m_gravity_dir = (int)@in.readByte();
+            type = @in.readByte();
+            m_gravity_dir = @in.readByte();
 
             if (type==ITEM_COLLECTIBLE)
 	            m_collectible_mesh = Res.meshes.find("star");

@@ -71,9 +71,8 @@ namespace StarifficEditorGame
 				this.loadLevel(new java.io.DataInputStream(inp));
 				inp.close();
 			}
-			catch (System.Exception catch_var)
+			catch (System.Exception e)
 			{
-				System.Exception e = catch_var;
 				java.lang.Throwable e2 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
 				e2.printStackTrace();
 				// Any load failure is printed and rethrown as an Error, so no half-loaded Level is
@@ -98,9 +97,8 @@ namespace StarifficEditorGame
 				// The top score is applied only after a successful load.
 				current_top_score = top_score;
 			}
-			catch (System.Exception catch_var)
+			catch (System.Exception e)
 			{
-				System.Exception e = catch_var;
 				java.lang.Throwable e2 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
 				e2.printStackTrace();
 				throw new java.lang.Error("Error loading the level: " + e2);

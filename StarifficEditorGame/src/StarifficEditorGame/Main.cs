@@ -27,30 +27,24 @@ namespace StarifficEditorGame {
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;javax/microedition/midlet/MIDletStateChangeException;")]
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void startApp() {
-            Main a;
-            a = this;
-            a.init();
+            init();
             // Stops any loop still running from an earlier start so two update threads never share
             // the screen.
-            a.waitToStop();
+            waitToStop();
             m_running = true;
             m_start_id = m_run_id;
-            new java.lang.Thread(((java.lang.Runnable)(this))).start();
+            new java.lang.Thread(this).start();
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void pauseApp() {
-            Main a;
-            a = this;
-            a.waitToStop();
+            waitToStop();
         }
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;javax/microedition/midlet/MIDletStateChangeException;")]
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void destroyApp(bool unconditional) {
-            Main a;
-            a = this;
-            a.waitToStop();
+            waitToStop();
         }
         
         /// <summary>
@@ -106,10 +100,8 @@ namespace StarifficEditorGame {
                 return;
             }
             catch (System.Exception ex) {
-                java.lang.Throwable thr;
-                thr = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
                 java.lang.System.err.println("EXCEPTION IN UPDATE THREAD:");
-                thr.printStackTrace();
+                com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex).printStackTrace();
             }
             finally {
                 // Cleared on any exit so waitToStop can stop spinning.

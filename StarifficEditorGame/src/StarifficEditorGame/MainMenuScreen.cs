@@ -14,19 +14,19 @@ namespace StarifficEditorGame {
         /// </summary>
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override string[] getItems() {
-            string[] a;
+            string[] items;
             if ((Res.pc_mode && !Res.pc_can_exit)) {
-                a = new string[2];
-                a[0] = "Play";
-                a[1] = "Credits";
-                return a;
+                items = new string[2];
+                items[0] = "Play";
+                items[1] = "Credits";
+                return items;
             }
             else {
-                a = new string[3];
-                a[0] = "Play";
-                a[1] = "Credits";
-                a[2] = "Quit";
-                return a;
+                items = new string[3];
+                items[0] = "Play";
+                items[1] = "Credits";
+                items[2] = "Quit";
+                return items;
             }
         }
         

@@ -38,9 +38,7 @@ namespace StarifficEditorGame {
                 ins.close();
             }
             catch (Exception ex) {
-                java.lang.Throwable exc;
-                exc = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
-                exc.printStackTrace();
+                com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex).printStackTrace();
                 // Any read failure leaves an empty level list rather than stopping startup;
                 // manifest_id keeps whatever was read before the failure.
                 entries = new StarifficEditorGame.Manifest.Entry[0];

@@ -49,11 +49,9 @@ namespace StarifficEditorGame {
                 ins.close();
             }
             catch (System.Exception ex) {
-                java.lang.Throwable o;
-                o = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
                 // Shape loading failure is fatal, unlike the level list, since menus and levels
                 // need the shapes.
-                throw new java.lang.Error((("Error loading the meshes: " + o)));
+                throw new java.lang.Error("Error loading the meshes: " + com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex));
             }
         }
         
@@ -65,9 +63,7 @@ namespace StarifficEditorGame {
                 ins.close();
             }
             catch (System.Exception ex) {
-                java.lang.Throwable o;
-                o = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
-                throw new java.lang.Error((("Error loading the meshes: " + o)));
+                throw new java.lang.Error("Error loading the meshes: " + com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex));
             }
         }
         

@@ -20,8 +20,7 @@ namespace StarifficEditorGame.j2me_layer
 
             try
             {
-                java.io.InputStream ret = new java.io.FileInputStream(s);
-                return ret;
+                return new java.io.FileInputStream(s);
             }
             catch (System.Exception e)
             {

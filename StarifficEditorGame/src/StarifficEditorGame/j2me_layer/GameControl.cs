@@ -46,15 +46,15 @@ namespace StarifficEditorGame.j2me_layer
 		{
 			// Editor export play: no raw level or mesh data is passed, and loading goes through an
 			// EditorLoader for the given path.
-			this.StartGame((javax.microedition.midlet.MIDlet)new StarifficEditorGame.Main(), (sbyte[])null, (sbyte[])null, (StarifficEditorGame.DataLoader)new StarifficEditorGame.j2me_layer.EditorLoader(export_path));
+			this.StartGame(new StarifficEditorGame.Main(), null, null, new StarifficEditorGame.j2me_layer.EditorLoader(export_path));
 		}
 		public virtual void StartGame(sbyte[] level_data, sbyte[] mesh_data)
 		{
-			this.StartGame((javax.microedition.midlet.MIDlet)new StarifficEditorGame.Main(), level_data, mesh_data);
+			this.StartGame(new StarifficEditorGame.Main(), level_data, mesh_data);
 		}
 		public virtual void StartGame(javax.microedition.midlet.MIDlet midlet, sbyte[] level_data, sbyte[] mesh_data)
 		{
-			this.StartGame(midlet, level_data, mesh_data, (StarifficEditorGame.DataLoader)null);
+			this.StartGame(midlet, level_data, mesh_data, null);
 		}
 		public virtual void StartGame(javax.microedition.midlet.MIDlet midlet, sbyte[] level_data, sbyte[] mesh_data, StarifficEditorGame.DataLoader data_loader)
 		{
@@ -73,11 +73,10 @@ namespace StarifficEditorGame.j2me_layer
 					// kept.
 					this.midlet.doStartApp();
 				}
-				catch (System.Exception catch_var)
+				catch (System.Exception e)
 				{
-					java.lang.Throwable e = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(catch_var);
 					java.lang.System.err.println("START ERROR:");
-					e.printStackTrace();
+					com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e).printStackTrace();
 				}
 				// HACK: pre-unlock all levels.
 				try
@@ -86,9 +85,8 @@ namespace StarifficEditorGame.j2me_layer
 					// failed unlock never stops the game.
 					StarifficEditorGame.Res.hiscores.all_levels_unlocked = true;
 				}
-				catch (System.Exception catch_var)
+				catch (System.Exception e)
 				{
-					System.Exception e = catch_var;
 					com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
 				}
 			}
@@ -101,11 +99,10 @@ namespace StarifficEditorGame.j2me_layer
 				{
 					this.midlet.doDestroyApp(true);
 				}
-				catch (System.Exception catch_var)
+				catch (System.Exception e)
 				{
-					java.lang.Throwable e = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(catch_var);
 					java.lang.System.err.println("DESTROY ERROR:");
-					e.printStackTrace();
+					com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e).printStackTrace();
 				}
 			}
 			// Cleared even when destroy failed, so a second StopGame does nothing.
@@ -133,7 +130,7 @@ namespace StarifficEditorGame.j2me_layer
 			// 
 			// GameControl
 			// 
-			this.AutoScaleDimensions = new System.Drawing.SizeF((float)6, (float)13);
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Name = "GameControl";
 			this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.GameControl_KeyUp);
@@ -168,7 +165,7 @@ namespace StarifficEditorGame.j2me_layer
 			this.m_keys_down.Remove(e.KeyCode);
 			// Escape never reaches the game. It closes the window only in editor play, when level
 			// data is set and an owner form is attached.
-			if (e.KeyCode.Equals((System.Object)System.Windows.Forms.Keys.Escape))
+			if (e.KeyCode.Equals(System.Windows.Forms.Keys.Escape))
 			{
 				if (StarifficEditorGame.Res.editor_level_data != null && this.owner_form != null)
 				{
@@ -208,7 +205,7 @@ namespace StarifficEditorGame.j2me_layer
 		{
 			// WinForms normally uses the arrow keys for focus navigation and never raises KeyDown
 			// for them. Claiming them lets the game receive them.
-			if (keyData.Equals((System.Object)System.Windows.Forms.Keys.Left) || keyData.Equals((System.Object)System.Windows.Forms.Keys.Right) || keyData.Equals((System.Object)System.Windows.Forms.Keys.Up) || keyData.Equals((System.Object)System.Windows.Forms.Keys.Down))
+			if (keyData.Equals(System.Windows.Forms.Keys.Left) || keyData.Equals(System.Windows.Forms.Keys.Right) || keyData.Equals(System.Windows.Forms.Keys.Up) || keyData.Equals(System.Windows.Forms.Keys.Down))
 			{
 				return true;
 			}

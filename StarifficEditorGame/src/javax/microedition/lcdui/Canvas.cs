@@ -25,8 +25,8 @@ namespace javax.microedition.lcdui
 	    public const int KEY_NUM7 = 55;
 	    public const int KEY_NUM8 = 56;
 	    public const int KEY_NUM9 = 57;
-	    public const int KEY_POUND = (int)'#';
-	    public const int KEY_STAR = (int)'*';
+	    public const int KEY_POUND = '#';
+	    public const int KEY_STAR = '*';
 	
 
 	    public Canvas()

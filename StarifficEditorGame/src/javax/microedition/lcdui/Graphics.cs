@@ -55,7 +55,7 @@ namespace javax.microedition.lcdui
 		public virtual void fillRect(int x, int y, int w, int h)
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(this.m_color));
-			this.m_g.FillRectangle((System.Drawing.Brush)brush, x, y, w, h);
+			this.m_g.FillRectangle(brush, x, y, w, h);
 			brush.Dispose();
 		}
 		private System.Drawing.Point[] m_temp_points;
@@ -65,13 +65,13 @@ namespace javax.microedition.lcdui
 			this.m_temp_points[0] = new System.Drawing.Point(x1, y1);
 			this.m_temp_points[1] = new System.Drawing.Point(x2, y2);
 			this.m_temp_points[2] = new System.Drawing.Point(x3, y3);
-			this.m_g.FillPolygon((System.Drawing.Brush)brush, this.m_temp_points);
+			this.m_g.FillPolygon(brush, this.m_temp_points);
 			brush.Dispose();
 		}
 		public virtual void drawArc(int x, int y, int w, int h, int ang1, int ang2)
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(this.m_color));
-			System.Drawing.Pen pen = new System.Drawing.Pen((System.Drawing.Brush)brush);
+			System.Drawing.Pen pen = new System.Drawing.Pen(brush);
 			this.m_g.DrawEllipse(pen, x, y, w, h);
 			pen.Dispose();
 			brush.Dispose();
@@ -79,13 +79,13 @@ namespace javax.microedition.lcdui
 		public virtual void fillArc(int x, int y, int w, int h, int ang1, int ang2)
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(this.m_color));
-			this.m_g.FillEllipse((System.Drawing.Brush)brush, x, y, w, h);
+			this.m_g.FillEllipse(brush, x, y, w, h);
 			brush.Dispose();
 		}
 		public virtual void drawLine(int x1, int y1, int x2, int y2)
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(this.m_color));
-			System.Drawing.Pen pen = new System.Drawing.Pen((System.Drawing.Brush)brush);
+			System.Drawing.Pen pen = new System.Drawing.Pen(brush);
 			this.m_g.DrawLine(pen, x1, y1, x2, y2);
 			pen.Dispose();
 			brush.Dispose();
@@ -113,7 +113,7 @@ namespace javax.microedition.lcdui
 			{
 				y -= img.getHeight();
 			}
-			this.m_g.DrawImage((System.Drawing.Image)img.m_bitmap, x, y);
+			this.m_g.DrawImage(img.m_bitmap, x, y);
 		}
 		/// <summary>
 		/// Text is placed with its top-left corner at (x, y), matching the TOP|LEFT that Level.cs
@@ -122,7 +122,7 @@ namespace javax.microedition.lcdui
 		public virtual void drawString(System.String str, int x, int y, int handle)
 		{
 			System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(this.m_color));
-			this.m_g.DrawString(str, this.m_font.font, (System.Drawing.Brush)brush, (float)x, (float)y);
+			this.m_g.DrawString(str, this.m_font.font, brush, x, y);
 			brush.Dispose();
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -30,7 +30,7 @@ namespace javax.microedition.lcdui
 			// and font.
 			if (this.m_graphics == null)
 			{
-				this.m_graphics = System.Drawing.Graphics.FromImage((System.Drawing.Image)this.m_bitmap);
+				this.m_graphics = System.Drawing.Graphics.FromImage(this.m_bitmap);
 			}
 			return new javax.microedition.lcdui.Graphics(this.m_graphics);
 		}
