@@ -116,16 +116,16 @@ namespace StarifficEditorGame
             switch (key)
             {
                 case '4':
-                    m_rotate = 2;
+                    m_rotate = Level.DIR_LEFT;
                     break;
                 case '6':
-                    m_rotate = 0;
+                    m_rotate = Level.DIR_RIGHT;
                     break;
                 case '2':
-                    m_rotate = 3;
+                    m_rotate = Level.DIR_UP;
                     break;
                 case '8':
-                    m_rotate = 1;
+                    m_rotate = Level.DIR_DOWN;
                     break;
                 case '*':
                 case '#':
@@ -139,16 +139,16 @@ namespace StarifficEditorGame
                     switch (game_key)
                     {
                         case Canvas.LEFT:
-                            m_rotate = 2;
+                            m_rotate = Level.DIR_LEFT;
                             break;
                         case Canvas.RIGHT:
-                            m_rotate = 0;
+                            m_rotate = Level.DIR_RIGHT;
                             break;
                         case Canvas.UP:
-                            m_rotate = 3;
+                            m_rotate = Level.DIR_UP;
                             break;
                         case Canvas.DOWN:
-                            m_rotate = 1;
+                            m_rotate = Level.DIR_DOWN;
                             break;
                     }
                     break;

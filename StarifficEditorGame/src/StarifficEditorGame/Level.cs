@@ -303,7 +303,7 @@ namespace StarifficEditorGame
 			this.particles.render(g, top_x, top_y, scale_x, scale_y);
 			
 			// Draw current play time:
-			javax.microedition.lcdui.Font font = javax.microedition.lcdui.Font.getFont(64, 3, 0);
+			javax.microedition.lcdui.Font font = javax.microedition.lcdui.Font.getFont(javax.microedition.lcdui.Font.FACE_PROPORTIONAL, javax.microedition.lcdui.Font.STYLE_BOLD | javax.microedition.lcdui.Font.STYLE_ITALIC, javax.microedition.lcdui.Font.SIZE_MEDIUM);
 			g.setFont(font);
 			System.String str = StarifficEditorGame.MiscUtils.timeToString(this.play_time);
 			g.setColor(unchecked((int)0xFF111111));

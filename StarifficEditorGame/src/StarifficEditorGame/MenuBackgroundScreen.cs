@@ -17,9 +17,9 @@ namespace StarifficEditorGame {
         public MenuBackgroundScreen() : 
                 base() {
             // 1.0 in 16.16 fixed point, the fallback when the shape is missing.
-            m_aspect = 65536;
-            m_width = 65536;
-            m_height = 65536;
+            m_aspect = FP.ONE;
+            m_width = FP.ONE;
+            m_height = FP.ONE;
             m_mesh = Res.meshes.find("menu01");
             if ((m_mesh == null)) {
                 return;
@@ -39,7 +39,7 @@ namespace StarifficEditorGame {
         /// it covers the whole screen; the picture is kept until the screen size changes.
         /// </summary>
         public override void render(Graphics g, int w, int h) {
-            g.setColor(-16777216);
+            g.setColor(unchecked((int)0xff000000));
             g.fillRect(0, 0, w, h);
             if ((m_mesh == null)) {
                 return;
@@ -62,11 +62,11 @@ namespace StarifficEditorGame {
                 x = (FP.div((FP.toFP(w) / 2), scale) - m_center_x);
                 int y;
                 y = (FP.div((FP.toFP(h) / 2), scale) - m_center_y);
-                bg.setColor(-16777216);
+                bg.setColor(unchecked((int)0xff000000));
                 bg.fillRect(0, 0, w, h);
                 m_mesh_cache = m_mesh.render(bg, FP.ONE, 0, x, y, scale, scale, m_mesh_cache);
             }
-            g.drawImage(g_cached_background, 0, 0, 20);
+            g.drawImage(g_cached_background, 0, 0, Graphics.TOP | Graphics.LEFT);
         }
     }
 }

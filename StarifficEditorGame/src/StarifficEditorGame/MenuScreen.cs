@@ -32,9 +32,9 @@ namespace StarifficEditorGame {
         
         public override void render(Graphics g, int w, int h) {
             base.render(g, w, h);
-            // Large bold proportional font; rows are 1.5 font heights apart starting a quarter
-            // down the screen.
-            g.setFont(Font.getFont(32, 1, 0));
+            // Medium bold monospace font; rows are 1.5 font heights apart starting a quarter down
+            // the screen.
+            g.setFont(Font.getFont(Font.FACE_MONOSPACE, Font.STYLE_BOLD, Font.SIZE_MEDIUM));
             int margin;
             margin = g.getFont().getHeight();
             int y;
@@ -42,11 +42,10 @@ namespace StarifficEditorGame {
             int i;
             for (i = 0; (i < m_items.Length); i++) {
                 if ((i == m_selected)) {
-                    // -1 is opaque white for the selected row, -7829368 is grey for the rest.
-                    g.setColor(-1);
+                    g.setColor(unchecked((int)0xffffffff));
                 }
                 else {
-                    g.setColor(-7829368);
+                    g.setColor(unchecked((int)0xff888888));
                 }
                 MiscUtils.writeCentered(g, m_items[i], y, w);
                 y = (y + ((margin * 3) 
@@ -55,18 +54,17 @@ namespace StarifficEditorGame {
         }
         
         public override void keyPressed(int key, int game_key) {
-            // Game actions as LCDUI constants: 8 FIRE, 1 UP, 6 DOWN.
-            if ((game_key == 8)) {
+            if ((game_key == Canvas.FIRE)) {
                 m_next = this.selectItem(m_selected);
             }
             else {
-                if ((game_key == 1)) {
-                    m_selected += -1;
+                if ((game_key == Canvas.UP)) {
+                    m_selected--;
                     if ((m_selected < 0)) {
                         m_selected = (m_items.Length - 1);
                     }
                 }
-                if ((game_key == 6)) {
+                if ((game_key == Canvas.DOWN)) {
                     m_selected++;
                     if ((m_selected >= m_items.Length)) {
                         m_selected = 0;

@@ -6,16 +6,15 @@ namespace StarifficEditorGame {
         private static StringBuffer g_sb = new StringBuffer();
         
         /// <summary>
-        /// Draws a black copy 2 pixels down and right, then the text in the caller's colour; 20 is
-        /// TOP|LEFT anchoring.
+        /// Draws a black copy 2 pixels down and right, then the text in the caller's colour.
         /// </summary>
         public static void writeShadowed(Graphics g, string txt, int x, int y) {
             int old_col;
             old_col = g.getColor();
-            g.setColor(-16777216);
-            g.drawString(txt, (x + 2), (y + 2), 20);
+            g.setColor(unchecked((int)0xff000000));
+            g.drawString(txt, (x + 2), (y + 2), Graphics.TOP | Graphics.LEFT);
             g.setColor(old_col);
-            g.drawString(txt, x, y, 20);
+            g.drawString(txt, x, y, Graphics.TOP | Graphics.LEFT);
         }
         
         public static void writeCentered(Graphics g, string txt, int y, int scr_w) {

@@ -69,7 +69,7 @@ namespace StarifficEditorGame {
                 x = FP.toInt(FP.mul((part.pos[0] - top_x), scale_x));
                 int y;
                 y = FP.toInt(FP.mul((part.pos[1] - top_y), scale_y));
-                g.setColor(-16777216);
+                g.setColor(unchecked((int)0xff000000));
                 g.fillRect(((x - half_size) 
                                 + 1), ((y - half_size) 
                                 + 1), diam, diam);

@@ -52,7 +52,7 @@ namespace StarifficEditorGame {
             if ((m_cur_screen != null)) {
                 m_cur_screen.render(m_backbuffer.getGraphics(), w, h);
             }
-            g.drawImage(m_backbuffer, 0, 0, 20);
+            g.drawImage(m_backbuffer, 0, 0, Graphics.TOP | Graphics.LEFT);
         }
         
         public override void keyPressed(int key) {

@@ -14,10 +14,10 @@ namespace StarifficEditorGame
 
 		// Tangents of the edges of the star shape.
 		private static readonly int[] g_tangent_horiz = new int[] {
-			65536, 0
+			FP.ONE, 0
 		};
 		private static readonly int[] g_tangent_vert = new int[] {
-			0, 65536
+			0, FP.ONE
 		};
 
 		// The friction amount.  (out of 65536)
@@ -45,8 +45,8 @@ namespace StarifficEditorGame
 		private static readonly int[] g_temp_vec2 = new int[] { 0, 0 };
 
 		// The size of the star.
-		private static readonly int		g_star_size = 10 * 65536 + 16384;
-		private static readonly int		g_star_center_ball_size = 3 * 65536;
+		private static readonly int		g_star_size = 10 * FP.ONE + 16384;
+		private static readonly int		g_star_center_ball_size = 3 * FP.ONE;
 
 		// Cached screen coordinates of the points in the star structure.
 		private int[] m_intpos_center = Vec2.create();
@@ -76,7 +76,7 @@ namespace StarifficEditorGame
 		private static readonly int g_rotation_force = 70000;
 
 		// If set larger than 65536, the star is scaled away.  If set to less, it's scaled closed.
-		private int m_draw_scale = 65536;
+		private int m_draw_scale = FP.ONE;
 
 		// The time between maybe sparkle off a corner: 0.15 seconds, in fixed point like the
 		// time steps it is counted down by.
@@ -182,7 +182,7 @@ namespace StarifficEditorGame
 			for (int i = 0; i < 32; i++) {
 				// Only the five corners are picked (0-4), never the center at index 5.
 				int idx = Res.random.nextInt(5);
-				int dist_scale = Res.random.nextInt(65536);
+				int dist_scale = Res.random.nextInt(FP.ONE);
 
 				// The particle is spawned at a random fraction (0 to 1) of the way from the center
 				// out to the corner.
@@ -192,13 +192,13 @@ namespace StarifficEditorGame
 				// velocity, and then a random spread is added: x in [-2, 2) and y in [-3, 1), so
 				// the spread leans upward.
 				Vec2.scale(g_temp_vec2, FP.toFP(30));
-				g_temp_vec2[0] += -65536*2 + Res.random.nextInt(65536*4);
-				g_temp_vec2[1] += -65536*3 + Res.random.nextInt(65536*4);
+				g_temp_vec2[0] += -FP.ONE*2 + Res.random.nextInt(FP.ONE*4);
+				g_temp_vec2[1] += -FP.ONE*3 + Res.random.nextInt(FP.ONE*4);
 				// g_temp_vec is both source and destination here; that works because each
 				// component is read before it is written.
 				Vec2.addScaled(g_temp_vec, m_verlet_center.pos, g_temp_vec, dist_scale);
 
-				level.particles.addParticle(g_temp_vec, g_temp_vec2, unchecked((int)0xffcccc00), 65536*3);
+				level.particles.addParticle(g_temp_vec, g_temp_vec2, unchecked((int)0xffcccc00), FP.ONE*3);
 			}
 
 			Res.audio.playSound(Res.audio.sound_die);
@@ -335,9 +335,9 @@ namespace StarifficEditorGame
 				   // every missed burst of three sparkles.
 				   while (m_particle_shine_delay < 0) {
 					   for (int i = 0; i < 3; i++) {
-						g_temp_vec[0] = -65536*5 + Res.random.nextInt(65536*10);
-						g_temp_vec[1] = -65536*5 + Res.random.nextInt(65536*10);
-						level.particles.addParticle(m_verlet_center.pos, g_temp_vec, unchecked((int)0xffffff20), 65536);
+						g_temp_vec[0] = -FP.ONE*5 + Res.random.nextInt(FP.ONE*10);
+						g_temp_vec[1] = -FP.ONE*5 + Res.random.nextInt(FP.ONE*10);
+						level.particles.addParticle(m_verlet_center.pos, g_temp_vec, unchecked((int)0xffffff20), FP.ONE);
 					   }
 
 					   m_particle_shine_delay += g_particle_add_time;
@@ -474,7 +474,7 @@ namespace StarifficEditorGame
 			getMidPoint(m_intpos_middle5, m_verlet_bottomleft, m_verlet_topleft, g_star_mid_scale, top_x, top_y, scale_x, scale_y);
 
 			// Support a scaling variant.
-			if (m_draw_scale != 65536) {
+			if (m_draw_scale != FP.ONE) {
 				if (m_draw_scale <= 0) {
 					return;
 				}
@@ -554,7 +554,7 @@ namespace StarifficEditorGame
 
 			// Paint mouth.
 			int mouth_size = FP.mul(g_star_mouth_size, scale_x);
-			if (m_draw_scale != 65536) {
+			if (m_draw_scale != FP.ONE) {
 				mouth_size = FP.mul(mouth_size, m_draw_scale);
 			}
 			// The mouth size goes through fixed point with the zoom and the draw scale applied,

@@ -29,7 +29,7 @@ namespace StarifficEditorGame
 
         public override void update(int time_secs)
         {
-            if(mode == 2)	// bouncy
+            if(mode == MODE_BUMPER)	// bouncy
             {
                 // The bumper outline shrinks by speed times elapsed time and stops at
                 // g_bumper_min; a hit resets it to g_bumper_max.
@@ -64,7 +64,7 @@ namespace StarifficEditorGame
                            p2x, p2y,
                            p4x, p4y);
 
-            if (mode == 2)
+            if (mode == MODE_BUMPER)
             {
                 // The outline is the box grown by m_bumper on both axes, rebuilt from center and
                 // axes rather than draw_vtx.
@@ -133,7 +133,7 @@ namespace StarifficEditorGame
 
         public virtual void resolveCollision(Verlet v)
         {
-            if (this.mode == 1)
+            if (this.mode == MODE_NO_COLLISIONS)
                 return;
 
             // Cheap bounding-box reject before projecting onto the axes.
@@ -180,7 +180,7 @@ namespace StarifficEditorGame
                 other_axis = axis_x;
             }
 
-            if (mode == 2)
+            if (mode == MODE_BUMPER)
             {
                 // The bump direction is the outward normal of the face that was hit.
                 int dir = (is_negative ? -1 : 1);
@@ -189,7 +189,7 @@ namespace StarifficEditorGame
             }
 
             // Deadly walls kill without repositioning; bouncy walls still get pushed out below.
-            if (mode == 3)
+            if (mode == MODE_DEATH)
                 this.level.star.kill();
             else
             {

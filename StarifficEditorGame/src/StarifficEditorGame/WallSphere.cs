@@ -27,7 +27,7 @@ namespace StarifficEditorGame
 
         public override void update(int time_secs)
         {
-            if(mode == 2)	// bouncy
+            if(mode == MODE_BUMPER)	// bouncy
             {
                 // Same shrinking bumper outline as the rectangle, clamped at g_bumper_min.
                 m_bumper -= FP.mul(g_bumper_speed, time_secs);
@@ -48,7 +48,7 @@ namespace StarifficEditorGame
             g.setColor(color);
             g.fillArc(pos_x2, pos_y2, r, rr, 0, 360);
 
-            if(mode == 2)	// "bumper"
+            if(mode == MODE_BUMPER)	// "bumper"
             {
                 int offset = FP.toInt(FP.mul(m_bumper, scale_x));
                 g.drawArc(pos_x2 - offset, pos_y2 - offset, r + offset*2, rr + offset*2, 0, 360);
@@ -70,7 +70,7 @@ namespace StarifficEditorGame
 
         public virtual void resolveCollision(Verlet v)
         {
-            if (this.mode == 1)
+            if (this.mode == MODE_NO_COLLISIONS)
                 return;
 
             int px = v.pos[0] - pos_x;
@@ -93,13 +93,13 @@ namespace StarifficEditorGame
             px = FP.div(px, dist);
             py = FP.div(py, dist);
 
-            if (mode == 2)
+            if (mode == MODE_BUMPER)
             {
                 this.level.star.bump(v, px, py, bump_power);
                 m_bumper = g_bumper_max;
             }
 
-            if (mode == 3)
+            if (mode == MODE_DEATH)
                 this.level.star.kill();
             else
             {

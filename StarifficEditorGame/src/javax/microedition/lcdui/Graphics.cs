@@ -34,7 +34,7 @@ namespace javax.microedition.lcdui
 			// Reused by fillTriangle, so no point array is allocated per call.
 			this.m_temp_points = new System.Drawing.Point[3];
 			this.m_g = g;
-			this.m_font = javax.microedition.lcdui.Font.getFont(0, 0, 0);
+			this.m_font = javax.microedition.lcdui.Font.getFont(javax.microedition.lcdui.Font.FACE_SYSTEM, javax.microedition.lcdui.Font.STYLE_PLAIN, javax.microedition.lcdui.Font.SIZE_MEDIUM);
 		}
 		public virtual void setColor(int color)
 		{
