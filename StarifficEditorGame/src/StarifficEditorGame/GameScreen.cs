@@ -98,12 +98,11 @@ namespace StarifficEditorGame
             g.setColor(unchecked((int)0xff000000));
             g.fillRect(0, 0, w, h);
 
-            Level level = m_level;
             int vis_w = FP.toFP(w);
             int vis_h = FP.toFP(h);
-            int top_x = level.star.getX() - vis_w / 2;
-            int top_y = level.star.getY() - vis_h / 2;
-            level.render(g, top_x, top_y, FP.ONE, FP.ONE, vis_w, vis_h, w, h);
+            int top_x = m_level.star.getX() - vis_w / 2;
+            int top_y = m_level.star.getY() - vis_h / 2;
+            m_level.render(g, top_x, top_y, FP.ONE, FP.ONE, vis_w, vis_h, w, h);
         }
 
         public virtual void restart()

@@ -18,10 +18,8 @@ namespace StarifficEditorGame {
         }
         
         public static void writeCentered(Graphics g, string txt, int y, int scr_w) {
-            Font f;
-            f = g.getFont();
             int w;
-            w = f.stringWidth(txt);
+            w = g.getFont().stringWidth(txt);
             MiscUtils.writeShadowed(g, txt, ((scr_w - w) 
                             / 2), y);
         }
